@@ -1,0 +1,115 @@
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Model.Entities;
+using System;
+using System.IO;
+
+namespace Reports
+{
+    public class PdfReportNotaCredito
+    {
+        #region Variables
+        private Document doc;
+        private PdfWriter writer;
+        #endregion
+
+        #region Fuentes y Colores.
+        private Font standarBoldFont;
+        private Font standarRedBoldFont;
+        private Font standarWhiteBoldFont;
+        private Font standarFont;
+        private Font smallFont;
+        private Font standarGrayFont;
+        private Font titleFontGray;
+        #endregion
+
+        public NotaCreditoElectronica NotaCredito { get; set; }
+        public NotaCreditoElectronicaEmisor EmpresaEmisor { get; set; }
+        private bool isPreview = false;
+
+        public PdfReportNotaCredito(string fileName, bool isPreview = false)
+        {
+            this.isPreview = isPreview;
+            FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None);
+            doc = new Document();
+            writer = PdfWriter.GetInstance(doc, fs);
+
+        }
+        public bool create(Imagen logoEmpresa, Imagen logoGalteto ,string waterMarkText="")
+        {
+            bool result = true;
+            try
+            {
+                setFonts();
+                setSize();
+                PdfReportNotaCreditoHeader pdfEventHeader = new PdfReportNotaCreditoHeader(standarBoldFont, standarFont);           
+                pdfEventHeader.NotaCreditoElectronica = NotaCredito;
+                PdfReportFooter pdfEventFooter = new PdfReportFooter(standarBoldFont, standarFont, standarGrayFont, titleFontGray);
+                PdfReportNotaCreditoElements pdfEventElements = new PdfReportNotaCreditoElements(standarFont, standarBoldFont, standarWhiteBoldFont);
+                pdfEventElements.NotaCredito = NotaCredito;
+                //Header
+                writer.PageEvent = new PdfEventReportNotaCredito(pdfEventHeader, pdfEventFooter,logoEmpresa.Source , logoGalteto.Source);
+
+                doc.Open();
+                PdfPTable tableHeaderEmtpy = new PdfPTable(3);
+                doc.Add(tableHeaderEmtpy.AddCell(new PdfPCell(new Phrase("", new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.BLACK)))));
+
+                var tables = pdfEventElements.createElements();
+                foreach (var table in tables)
+                {
+                    doc.Add(table);
+                }
+                //Marca de agua
+                if (isPreview)
+                {
+                    setWaterMark(waterMarkText);
+                }
+                doc.Close();
+            }
+            catch (Exception ex)
+            {
+                result = false;
+                Console.WriteLine("Error: " + ex);
+            }
+            return result;
+        }
+        private void setWaterMark(string waterMarkText)
+        {
+            //Marca de agua.
+            float fontSize = 80f;
+            float xPosition = 300f;
+            float yPosition = 400f;
+            float angle = 45f;
+            try
+            {
+                PdfContentByte cb = writer.DirectContentUnder;
+                BaseFont baseFont = BaseFont.CreateFont("Helvetica", "Cp1252", true);
+                cb.BeginText();
+                cb.SetColorFill(BaseColor.LIGHT_GRAY);
+                cb.SetFontAndSize(baseFont, fontSize);
+                cb.ShowTextAligned(Element.ALIGN_CENTER, waterMarkText, xPosition, yPosition, angle);
+                cb.EndText();
+            }
+            catch (Exception de)
+            {
+                Console.Error.WriteLine(de.Message);
+            }
+        }
+        private void setSize()
+        {
+            //Document Letter Size + margins
+            doc.SetPageSize(PageSize.LETTER);
+            doc.SetMargins(40f, 40f, 130f, 100f);
+        }
+        private void setFonts()
+        {
+            standarBoldFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.BLACK);
+            standarRedBoldFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.RED);
+            standarWhiteBoldFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.BLACK);
+            standarFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.NORMAL, BaseColor.BLACK);
+            smallFont = new Font(Font.FontFamily.HELVETICA, 7f, Font.BOLD, BaseColor.BLACK);
+            standarGrayFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.NORMAL, BaseColor.GRAY);
+            titleFontGray = new Font(Font.FontFamily.HELVETICA, 12f, Font.BOLD, BaseColor.GRAY);
+        }
+    }
+}
