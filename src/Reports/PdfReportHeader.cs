@@ -83,7 +83,7 @@ namespace Reports
         }
         private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
-            standarBoldFont = new Font(Font.FontFamily.HELVETICA, 7f, Font.BOLD, BaseColor.BLACK);
+            standarBoldFont = new Font(Font.HELVETICA, 7f, Font.BOLD, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
@@ -94,7 +94,7 @@ namespace Reports
         }
         private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
-            standarBoldFont = new Font(Font.FontFamily.HELVETICA, 7f, Font.NORMAL, BaseColor.BLACK);
+            standarBoldFont = new Font(Font.HELVETICA, 7f, Font.NORMAL, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
@@ -109,8 +109,8 @@ namespace Reports
             cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = PdfPCell.BOTTOM_BORDER | PdfPCell.TOP_BORDER;
-            cell.BorderColorTop =  includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
-            cell.BorderColorBottom = includeBorderBottom ? BaseColor.BLACK : BaseColor.WHITE;
+            cell.BorderColorTop =  includeBorderTop ? BaseColor.Black : BaseColor.White;
+            cell.BorderColorBottom = includeBorderBottom ? BaseColor.Black : BaseColor.White;
             cell.PaddingBottom = 3f;
             cell.Colspan = colspan;
             return cell;
@@ -128,8 +128,8 @@ namespace Reports
                 cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 cell.Colspan = colspan;
                 cell.Border = PdfPCell.BOTTOM_BORDER | PdfPCell.TOP_BORDER;
-                cell.BorderColorTop = includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
-                cell.BorderColorBottom = includeBorderBottom ? BaseColor.BLACK : BaseColor.WHITE;
+                cell.BorderColorTop = includeBorderTop ? BaseColor.Black : BaseColor.White;
+                cell.BorderColorBottom = includeBorderBottom ? BaseColor.Black : BaseColor.White;
                 cell.PaddingBottom = 3f;
             }
             catch (Exception ex)

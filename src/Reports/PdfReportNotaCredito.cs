@@ -52,7 +52,8 @@ namespace Reports
 
                 doc.Open();
                 PdfPTable tableHeaderEmtpy = new PdfPTable(3);
-                doc.Add(tableHeaderEmtpy.AddCell(new PdfPCell(new Phrase("", new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.BLACK)))));
+                tableHeaderEmtpy.AddCell(new PdfPCell(new Phrase("", new Font(Font.HELVETICA, 8f, Font.BOLD, BaseColor.Black))));
+                doc.Add(tableHeaderEmtpy);
 
                 var tables = pdfEventElements.createElements();
                 foreach (var table in tables)
@@ -85,7 +86,7 @@ namespace Reports
                 PdfContentByte cb = writer.DirectContentUnder;
                 BaseFont baseFont = BaseFont.CreateFont("Helvetica", "Cp1252", true);
                 cb.BeginText();
-                cb.SetColorFill(BaseColor.LIGHT_GRAY);
+                cb.SetColorFill(BaseColor.LightGray);
                 cb.SetFontAndSize(baseFont, fontSize);
                 cb.ShowTextAligned(Element.ALIGN_CENTER, waterMarkText, xPosition, yPosition, angle);
                 cb.EndText();
@@ -98,18 +99,18 @@ namespace Reports
         private void setSize()
         {
             //Document Letter Size + margins
-            doc.SetPageSize(PageSize.LETTER);
+            doc.SetPageSize(PageSize.Letter);
             doc.SetMargins(40f, 40f, 130f, 100f);
         }
         private void setFonts()
         {
-            standarBoldFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.BLACK);
-            standarRedBoldFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.RED);
-            standarWhiteBoldFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.BOLD, BaseColor.BLACK);
-            standarFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.NORMAL, BaseColor.BLACK);
-            smallFont = new Font(Font.FontFamily.HELVETICA, 7f, Font.BOLD, BaseColor.BLACK);
-            standarGrayFont = new Font(Font.FontFamily.HELVETICA, 8f, Font.NORMAL, BaseColor.GRAY);
-            titleFontGray = new Font(Font.FontFamily.HELVETICA, 12f, Font.BOLD, BaseColor.GRAY);
+            standarBoldFont = new Font(Font.HELVETICA, 8f, Font.BOLD, BaseColor.Black);
+            standarRedBoldFont = new Font(Font.HELVETICA, 8f, Font.BOLD, BaseColor.Red);
+            standarWhiteBoldFont = new Font(Font.HELVETICA, 8f, Font.BOLD, BaseColor.Black);
+            standarFont = new Font(Font.HELVETICA, 8f, Font.NORMAL, BaseColor.Black);
+            smallFont = new Font(Font.HELVETICA, 7f, Font.BOLD, BaseColor.Black);
+            standarGrayFont = new Font(Font.HELVETICA, 8f, Font.NORMAL, BaseColor.Gray);
+            titleFontGray = new Font(Font.HELVETICA, 12f, Font.BOLD, BaseColor.Gray);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Reports
             ortoTituloCell.Colspan = 2;
             ortoTituloCell.Border = PdfPCell.BOX;
             ortoTituloCell.PaddingBottom = 3;
-            ortoTituloCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+            ortoTituloCell.BackgroundColor = BaseColor.LightGray;
 
             String tiempo = $"";
             PdfPCell otroContenidoCell = new PdfPCell(new Phrase(tiempo, standarFont));
@@ -60,7 +60,7 @@ namespace Reports
             receptorTituloCell.Colspan = 2;
             receptorTituloCell.Border = PdfPCell.BOX;
             receptorTituloCell.PaddingBottom = 3;
-            receptorTituloCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+            receptorTituloCell.BackgroundColor = BaseColor.LightGray;
 
             String receptorContenido = $"Nombre: {NotaCredito?.Receptor?.Nombre ?? ""}" +
                                       $"\nNumero de cédula jurídica: {NotaCredito?.Receptor?.Identificacion?.Numero ?? ""}" +
@@ -82,12 +82,12 @@ namespace Reports
             tablaDetalleServicio.WidthPercentage = 100;
             tablaDetalleServicio.SpacingAfter = 5;
 
-            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("No. Línea", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LIGHT_GRAY, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
-            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Cantidad", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LIGHT_GRAY, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
-            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("UM", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LIGHT_GRAY, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
-            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Descripción", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LIGHT_GRAY, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
-            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Precio Unitario", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LIGHT_GRAY, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
-            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Importe", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LIGHT_GRAY, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
+            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("No. Línea", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LightGray, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
+            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Cantidad", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LightGray, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
+            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("UM", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LightGray, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
+            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Descripción", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LightGray, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
+            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Precio Unitario", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LightGray, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
+            tablaDetalleServicio.AddCell(new PdfPCell(new Phrase("Importe", standarWhiteBoldFont)) { BackgroundColor = BaseColor.LightGray, HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER });
 
             if (NotaCredito?.DetalleServicio != null && NotaCredito?.DetalleServicio.Length > 0)
             {
@@ -155,17 +155,17 @@ namespace Reports
 
         PdfPTable CrearTablaSellos()
         {
-            Font blue = new Font(Font.FontFamily.HELVETICA, 8, Font.BOLD, BaseColor.WHITE);
-            Font datosImp = new Font(Font.FontFamily.HELVETICA, 8, Font.NORMAL, BaseColor.BLACK);
-            Font tfont = new Font(Font.FontFamily.HELVETICA, 1, Font.NORMAL, BaseColor.BLACK);
+            Font blue = new Font(Font.HELVETICA, 8, Font.BOLD, BaseColor.White);
+            Font datosImp = new Font(Font.HELVETICA, 8, Font.NORMAL, BaseColor.Black);
+            Font tfont = new Font(Font.HELVETICA, 1, Font.NORMAL, BaseColor.Black);
 
             PdfPTable tablaSellos = new PdfPTable(6);
             tablaSellos.SetWidths(new float[] { 2f, 2f, 3f, 6f, 3f, 3f });
             tablaSellos.WidthPercentage = 100;
             tablaSellos.SpacingAfter = 5;
 
-            PdfPCell celdaResolucion = new PdfPCell(new Phrase("Resolución", new Font(Font.FontFamily.HELVETICA, 8, Font.BOLD, BaseColor.BLACK)));
-            celdaResolucion.BackgroundColor = BaseColor.LIGHT_GRAY;
+            PdfPCell celdaResolucion = new PdfPCell(new Phrase("Resolución", new Font(Font.HELVETICA, 8, Font.BOLD, BaseColor.Black)));
+            celdaResolucion.BackgroundColor = BaseColor.LightGray;
             celdaResolucion.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             celdaResolucion.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             celdaResolucion.Colspan = 6;
@@ -180,8 +180,8 @@ namespace Reports
             contenidoResolucionCell.PaddingBottom = 3;
             contenidoResolucionCell.Border = PdfPCell.BOX;
 
-            PdfPCell celdaInfo = new PdfPCell(new Phrase("Información Bancaria", new Font(Font.FontFamily.HELVETICA, 8, Font.BOLD, BaseColor.BLACK)));
-            celdaInfo.BackgroundColor = BaseColor.LIGHT_GRAY;
+            PdfPCell celdaInfo = new PdfPCell(new Phrase("Información Bancaria", new Font(Font.HELVETICA, 8, Font.BOLD, BaseColor.Black)));
+            celdaInfo.BackgroundColor = BaseColor.LightGray;
             celdaInfo.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             celdaInfo.VerticalAlignment = PdfPCell.ALIGN_CENTER;
             celdaInfo.Colspan = 6;

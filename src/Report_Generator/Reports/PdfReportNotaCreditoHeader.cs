@@ -83,7 +83,7 @@ namespace Reports
 
         private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
-            standarBoldFont = new Font(Font.FontFamily.HELVETICA, 7, Font.BOLD, BaseColor.BLACK);
+            standarBoldFont = new Font(Font.HELVETICA, 7, Font.BOLD, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
@@ -95,7 +95,7 @@ namespace Reports
 
         private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
-            standarBoldFont = new Font(Font.FontFamily.HELVETICA, 7, Font.NORMAL, BaseColor.BLACK);
+            standarBoldFont = new Font(Font.HELVETICA, 7, Font.NORMAL, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
@@ -111,15 +111,15 @@ namespace Reports
             cell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = PdfPCell.TOP_BORDER | PdfPCell.BOTTOM_BORDER;
-            cell.BorderColorTop = includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
-            cell.BorderColorBottom = includeBorderBottom ? BaseColor.BLACK : BaseColor.WHITE;
+            cell.BorderColorTop = includeBorderTop ? BaseColor.Black : BaseColor.White;
+            cell.BorderColorBottom = includeBorderBottom ? BaseColor.Black : BaseColor.White;
             cell.PaddingBottom = 3;
             cell.Colspan = colspan;
             return cell;
         }
 
 
-        private PdfPCell getCellImage(byte[] bytes, int colspan = 1, bool includeBorderTop = false, bool includeBorderBottom = false)
+        internal static PdfPCell getCellImage(byte[] bytes, int colspan = 1, bool includeBorderTop = false, bool includeBorderBottom = false)
         {
             PdfPCell cell = new PdfPCell();
 
@@ -136,8 +136,8 @@ namespace Reports
                 cell.Colspan = colspan;
 
                 cell.Border = PdfPCell.TOP_BORDER | PdfPCell.BOTTOM_BORDER;
-                cell.BorderColorTop = includeBorderTop ? BaseColor.BLACK : BaseColor.WHITE;
-                cell.BorderColorBottom = includeBorderBottom ? BaseColor.BLACK : BaseColor.WHITE;
+                cell.BorderColorTop = includeBorderTop ? BaseColor.Black : BaseColor.White;
+                cell.BorderColorBottom = includeBorderBottom ? BaseColor.Black : BaseColor.White;
                 cell.PaddingBottom = 3;
             }
             catch (Exception ex)

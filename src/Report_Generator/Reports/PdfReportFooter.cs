@@ -1,0 +1,41 @@
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+namespace Reports
+{
+    public class PdfReportFooter
+    {
+        private Font standarGrayFont;
+
+        public PdfReportFooter(Font standarBoldFont, Font standarFont, Font standarGrayFont, Font titleFontGray)
+        {
+            this.standarGrayFont = standarGrayFont;
+        }
+
+        public PdfPTable createFooter(byte[] imagenBytes, PdfWriter writer, Document document)
+        {
+            PdfPTable table2 = new PdfPTable(12);
+            table2.TotalWidth = document.PageSize.Width - 80;
+            table2.LockedWidth = true;
+
+            table2.AddCell(PdfReportNotaCreditoHeader.getCellImage(imagenBytes, 3));
+            table2.AddCell(getCellGrayContent($"Página {writer.PageNumber}", 9, PdfPCell.ALIGN_RIGHT));
+
+            //Escribir en el margen inferior de la pagina.
+            table2.WriteSelectedRows(0, -1, 40, document.BottomMargin - 20, writer.DirectContent);
+
+            return table2;
+        }
+
+        private PdfPCell getCellGrayContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT)
+        {
+            PdfPCell cell = new PdfPCell(new Phrase(textCell, standarGrayFont));
+            cell.HorizontalAlignment = horizontalAignment;
+            cell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
+            cell.Border = PdfPCell.NO_BORDER;
+            cell.PaddingBottom = 3;
+            cell.Colspan = colspan;
+            return cell;
+        }
+    }
+}
