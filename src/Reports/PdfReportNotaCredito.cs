@@ -11,6 +11,7 @@ namespace Reports
         #region Variables
         private Document doc;
         private PdfWriter writer;
+        private FileStream fs;
         #endregion
 
         #region Fuentes y Colores.
@@ -30,7 +31,7 @@ namespace Reports
         public PdfReportNotaCredito(string fileName, bool isPreview = false)
         {
             this.isPreview = isPreview;
-            FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None);
+            fs = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None);
             doc = new Document();
             writer = PdfWriter.GetInstance(doc, fs);
 
@@ -66,6 +67,8 @@ namespace Reports
                     setWaterMark(waterMarkText);
                 }
                 doc.Close();
+                //iTextSharp.LGPLv2.Core no cierra el stream al cerrar el documento.
+                fs.Close();
             }
             catch (Exception ex)
             {
