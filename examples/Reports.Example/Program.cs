@@ -62,7 +62,7 @@ namespace Reports.Example
                 PdfWriter writer = PdfWriter.GetInstance(document, fs);
                 document.Open();
                 PdfReportHeader header = new PdfReportHeader(new Font(Font.HELVETICA, 8f, Font.BOLD), new Font(Font.HELVETICA, 8f));
-                header.Factura = new FacturaElectronica { NumeroConsecutivo = "00100001010000000077", FechaEmision = notaCredito.FechaEmision, Clave = notaCredito.Clave, Emisor = emisor };
+                header.Factura = new FacturaElectronica { NumeroConsecutivo = "00100001010000000077", FechaEmision = notaCredito.FechaEmision, PlazoCredito = 30, Clave = notaCredito.Clave, Emisor = emisor };
                 header.createHeader(logo.Source, writer, document);
                 document.Close();
             }

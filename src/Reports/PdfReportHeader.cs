@@ -49,7 +49,7 @@ namespace Reports
             table.AddCell(getCellBoldTitle("Clave Numérica "));
             table.AddCell(getCellBoldContent($"{Factura?.Clave}", 1, 2));
             table.AddCell(getCellBoldTitle("Fecha de Vencimiento ", 1, 2));
-            table.AddCell(getCellBoldContent($"{Factura.FechaEmision.ToShortDateString()}", 1, 2));
+            table.AddCell(getCellBoldContent($"{Factura.FechaEmision.AddDays(Factura.PlazoCredito).ToShortDateString()}", 1, 2));
 
             return table;
         }

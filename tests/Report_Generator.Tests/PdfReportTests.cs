@@ -20,6 +20,7 @@ namespace Report_Generator.Tests
             {
                 NumeroConsecutivo = "00100001030000000042",
                 FechaEmision = new DateTime(2026, 12, 10),
+                PlazoCredito = 30,
                 Emisor = new NotaCreditoElectronicaEmisor { Nombre = "Emisor de Prueba" },
                 Receptor = new NotaCreditoElectronicaReceptor { Nombre = "Receptor de Prueba" },
                 DetalleServicio = Enumerable.Range(1, lineas).Select(i => new NotaCreditoElectronicaDetalleServicioLineaDetalle
@@ -54,6 +55,7 @@ namespace Report_Generator.Tests
             {
                 Assert.Contains("00100001030000000042", paginasNota[n]);
                 Assert.Contains($"Página {n + 1}", paginasNota[n]);
+                Assert.Contains(new DateTime(2027, 1, 9).ToShortDateString(), paginasNota[n]);
             }
             string todo = string.Concat(paginasNota);
             Assert.Contains("Receptor de Prueba", todo);
@@ -88,7 +90,7 @@ namespace Report_Generator.Tests
             PdfWriter writer = PdfWriter.GetInstance(document, stream);
             document.Open();
             PdfReportHeader header = new PdfReportHeader(new Font(Font.HELVETICA, 8f, Font.BOLD), new Font(Font.HELVETICA, 8f), isNotaDeDebito);
-            header.Factura = new FacturaElectronica { NumeroConsecutivo = "00100001010000000077", Emisor = new NotaCreditoElectronicaEmisor { Nombre = "Emisor de Prueba" } };
+            header.Factura = new FacturaElectronica { NumeroConsecutivo = "00100001010000000077", FechaEmision = new DateTime(2026, 12, 10), PlazoCredito = 30, Emisor = new NotaCreditoElectronicaEmisor { Nombre = "Emisor de Prueba" } };
             header.createHeader(logo.Source, writer, document);
             document.Close();
 
@@ -96,6 +98,7 @@ namespace Report_Generator.Tests
             Assert.Contains(titulo, pagina);
             Assert.Contains("00100001010000000077", pagina);
             Assert.Contains("Emisor de Prueba", pagina);
+            Assert.Contains(new DateTime(2027, 1, 9).ToShortDateString(), pagina);
         }
     }
 }

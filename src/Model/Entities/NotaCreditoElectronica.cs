@@ -6,6 +6,7 @@ namespace Model.Entities
     {
         public string NumeroConsecutivo { get; set; }
         public DateTime FechaEmision { get; set; }
+        public int PlazoCredito { get; set; }
         public string Clave { get; set; }
         public NotaCreditoElectronicaEmisor Emisor { get; set; }
         public NotaCreditoElectronicaReceptor Receptor { get; set; }

@@ -53,7 +53,7 @@ namespace Reports
             table1.AddCell(getCellBoldTitle("Clave Numérica "));
             table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Clave, 1, PdfPCell.ALIGN_RIGHT));
             table1.AddCell(getCellBoldTitle("Fecha de Vencimiento ", 1, PdfPCell.ALIGN_RIGHT));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica.FechaEmision.ToShortDateString() ?? "", 1, PdfPCell.ALIGN_RIGHT));
+            table1.AddCell(getCellBoldContent(NotaCreditoElectronica.FechaEmision.AddDays(NotaCreditoElectronica.PlazoCredito).ToShortDateString() ?? "", 1, PdfPCell.ALIGN_RIGHT));
             return table1;
         }
 
