@@ -81,22 +81,22 @@ namespace Reports
 
             return table;
         }
-        private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
+        private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
             standarBoldFont = new Font(Font.HELVETICA, 7f, Font.BOLD, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : 0;
             cell.PaddingBottom = 3f;
             cell.Colspan = colspan;
             return cell;
         }
-        private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
+        private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
             standarBoldFont = new Font(Font.HELVETICA, 7f, Font.NORMAL, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : 0;
             cell.PaddingBottom = 3f;

@@ -27,10 +27,10 @@ namespace Reports
             return table2;
         }
 
-        private PdfPCell getCellGrayContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT)
+        private PdfPCell getCellGrayContent(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT)
         {
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarGrayFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             cell.Border = PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3;

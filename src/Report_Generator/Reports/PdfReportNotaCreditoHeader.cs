@@ -81,11 +81,11 @@ namespace Reports
             return table1;
         }
 
-        private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
+        private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
             standarBoldFont = new Font(Font.HELVETICA, 7, Font.BOLD, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3;
@@ -93,11 +93,11 @@ namespace Reports
             return cell;
         }
 
-        private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
+        private PdfPCell getCellBoldContent(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
         {
             standarBoldFont = new Font(Font.HELVETICA, 7, Font.NORMAL, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
-            cell.HorizontalAlignment = horizontalAignment;
+            cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3;
