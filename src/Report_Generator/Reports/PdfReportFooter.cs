@@ -14,17 +14,17 @@ namespace Reports
 
         public PdfPTable createFooter(byte[] imagenBytes, PdfWriter writer, Document document)
         {
-            PdfPTable table2 = new PdfPTable(12);
-            table2.TotalWidth = document.PageSize.Width - 80;
-            table2.LockedWidth = true;
+            PdfPTable footer = new PdfPTable(12);
+            footer.TotalWidth = document.PageSize.Width - 80;
+            footer.LockedWidth = true;
 
-            table2.AddCell(PdfReportNotaCreditoHeader.getCellImage(imagenBytes, 3));
-            table2.AddCell(getCellGrayContent($"Página {writer.PageNumber}", 9, PdfPCell.ALIGN_RIGHT));
+            footer.AddCell(PdfReportNotaCreditoHeader.getCellImage(imagenBytes, 3));
+            footer.AddCell(getCellGrayContent($"Página {writer.PageNumber}", 9, PdfPCell.ALIGN_RIGHT));
 
             //Escribir en el margen inferior de la pagina.
-            table2.WriteSelectedRows(0, -1, 40, document.BottomMargin - 20, writer.DirectContent);
+            footer.WriteSelectedRows(0, -1, 40, document.BottomMargin - 20, writer.DirectContent);
 
-            return table2;
+            return footer;
         }
 
         private PdfPCell getCellGrayContent(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT)

@@ -24,61 +24,61 @@ namespace Reports
 
         public PdfPTable createHeader(byte[] imagenBytes, PdfWriter writer, Document document)
         {
-            PdfPTable table2 = new PdfPTable(12);
-            table2.TotalWidth = 516f;
-            table2.LockedWidth = true;
-            table2.SetWidths(new float[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f });
+            PdfPTable header = new PdfPTable(12);
+            header.TotalWidth = 516f;
+            header.LockedWidth = true;
+            header.SetWidths(new float[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f });
 
-            table2.AddCell(getCellWrapper(tableCsdEmisor(), 12));
-            table2.AddCell(getCellImage(imagenBytes, 3, true, true));
-            table2.AddCell(getCellWrapper(tableDatosEmisor(), 9, true, true));
+            header.AddCell(getCellWrapper(tableCsdEmisor(), 12));
+            header.AddCell(getCellImage(imagenBytes, 3, true, true));
+            header.AddCell(getCellWrapper(tableDatosEmisor(), 9, true, true));
 
-            table2.TotalWidth = document.PageSize.Width - 80;
-            table2.WidthPercentage = 70;
-            table2.WriteSelectedRows(0, -1, 40, document.PageSize.Height - 20, writer.DirectContent);
+            header.TotalWidth = document.PageSize.Width - 80;
+            header.WidthPercentage = 70;
+            header.WriteSelectedRows(0, -1, 40, document.PageSize.Height - 20, writer.DirectContent);
 
-            return table2;
+            return header;
         }
 
 
         private PdfPTable tableCsdEmisor()
         {
-            PdfPTable table1 = new PdfPTable(4);
-            table1.SetWidths(new float[] { 5f, 7f, 3f, 2f });
+            PdfPTable table = new PdfPTable(4);
+            table.SetWidths(new float[] { 5f, 7f, 3f, 2f });
 
-            table1.AddCell(getCellBoldTitle("NOTA DE CRÉDITO ELECTRÓNICA No. "));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.NumeroConsecutivo ?? "", 1, PdfPCell.ALIGN_RIGHT));
-            table1.AddCell(getCellBoldTitle("Fecha de emisión ", 1, PdfPCell.ALIGN_RIGHT));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica.FechaEmision.ToShortDateString() ?? "", 1, PdfPCell.ALIGN_RIGHT));
-            table1.AddCell(getCellBoldTitle("Clave Numérica "));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Clave, 1, PdfPCell.ALIGN_RIGHT));
-            table1.AddCell(getCellBoldTitle("Fecha de Vencimiento ", 1, PdfPCell.ALIGN_RIGHT));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica.FechaEmision.AddDays(NotaCreditoElectronica.PlazoCredito).ToShortDateString() ?? "", 1, PdfPCell.ALIGN_RIGHT));
-            return table1;
+            table.AddCell(getCellBoldTitle("NOTA DE CRÉDITO ELECTRÓNICA No. "));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.NumeroConsecutivo ?? "", 1, PdfPCell.ALIGN_RIGHT));
+            table.AddCell(getCellBoldTitle("Fecha de emisión ", 1, PdfPCell.ALIGN_RIGHT));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica.FechaEmision.ToShortDateString() ?? "", 1, PdfPCell.ALIGN_RIGHT));
+            table.AddCell(getCellBoldTitle("Clave Numérica "));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Clave, 1, PdfPCell.ALIGN_RIGHT));
+            table.AddCell(getCellBoldTitle("Fecha de Vencimiento ", 1, PdfPCell.ALIGN_RIGHT));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica.FechaEmision.AddDays(NotaCreditoElectronica.PlazoCredito).ToShortDateString() ?? "", 1, PdfPCell.ALIGN_RIGHT));
+            return table;
         }
 
         private PdfPTable tableDatosEmisor()
         {
-            PdfPTable table1 = new PdfPTable(4);
-            table1.SetWidths(new float[] { 4f, 4f, 4f, 4f });
+            PdfPTable table = new PdfPTable(4);
+            table.SetWidths(new float[] { 4f, 4f, 4f, 4f });
 
-            table1.AddCell(getCellBoldTitle("Nombre: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Nombre ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle("Teléfono: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent((NotaCreditoElectronica?.Emisor?.Telefono?.CodigoPais) + NotaCreditoElectronica?.Emisor?.Telefono?.NumTelefono.ToString() ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle("Número de cédula jurídica: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Identificacion?.Numero ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle("Correo electrónico: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.CorreoElectronico ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle("Código de provincia: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Ubicacion?.Provincia.ToString() ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle("Código Cantón: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Ubicacion?.Canton.ToString() ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle("Otras Señas: ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Ubicacion?.OtrasSenas ?? "", 1, 2, false));
-            table1.AddCell(getCellBoldTitle(" ", 1, 0, false));
-            table1.AddCell(getCellBoldContent(" ", 1, 2, false));
-            return table1;
+            table.AddCell(getCellBoldTitle("Nombre: ", 1, 0, false));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Nombre ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle("Teléfono: ", 1, 0, false));
+            table.AddCell(getCellBoldContent((NotaCreditoElectronica?.Emisor?.Telefono?.CodigoPais) + NotaCreditoElectronica?.Emisor?.Telefono?.NumTelefono.ToString() ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle("Número de cédula jurídica: ", 1, 0, false));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Identificacion?.Numero ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle("Correo electrónico: ", 1, 0, false));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.CorreoElectronico ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle("Código de provincia: ", 1, 0, false));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Ubicacion?.Provincia.ToString() ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle("Código Cantón: ", 1, 0, false));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Ubicacion?.Canton.ToString() ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle("Otras Señas: ", 1, 0, false));
+            table.AddCell(getCellBoldContent(NotaCreditoElectronica?.Emisor?.Ubicacion?.OtrasSenas ?? "", 1, 2, false));
+            table.AddCell(getCellBoldTitle(" ", 1, 0, false));
+            table.AddCell(getCellBoldContent(" ", 1, 2, false));
+            return table;
         }
 
         private PdfPCell getCellBoldTitle(string textCell, int colspan = 1, int horizontalAlignment = PdfPCell.ALIGN_LEFT, bool includeBorder = true)
