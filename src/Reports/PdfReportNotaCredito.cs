@@ -52,9 +52,9 @@ namespace Reports
                 writer.PageEvent = new PdfEventReportNotaCredito(pdfEventHeader, pdfEventFooter,logoEmpresa.Source , logoGalteto.Source);
 
                 doc.Open();
-                PdfPTable tableHeaderEmtpy = new PdfPTable(3);
-                tableHeaderEmtpy.AddCell(new PdfPCell(new Phrase("", new Font(Font.HELVETICA, 8f, Font.BOLD, BaseColor.Black))));
-                doc.Add(tableHeaderEmtpy);
+                PdfPTable tableHeaderEmpty = new PdfPTable(3);
+                tableHeaderEmpty.AddCell(new PdfPCell(new Phrase("", new Font(Font.HELVETICA, 8f, Font.BOLD, BaseColor.Black))));
+                doc.Add(tableHeaderEmpty);
 
                 var tables = pdfEventElements.createElements();
                 foreach (var table in tables)

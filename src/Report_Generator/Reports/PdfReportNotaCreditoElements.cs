@@ -31,13 +31,13 @@ namespace Reports
             tablaOtros.WidthPercentage = 100;
             tablaOtros.SpacingAfter = 10;
 
-            PdfPCell ortoTituloCell = new PdfPCell(new Phrase("Otros", standarWhiteBoldFont));
-            ortoTituloCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
-            ortoTituloCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            ortoTituloCell.Colspan = 2;
-            ortoTituloCell.Border = PdfPCell.BOX;
-            ortoTituloCell.PaddingBottom = 3;
-            ortoTituloCell.BackgroundColor = BaseColor.LightGray;
+            PdfPCell otroTituloCell = new PdfPCell(new Phrase("Otros", standarWhiteBoldFont));
+            otroTituloCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+            otroTituloCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
+            otroTituloCell.Colspan = 2;
+            otroTituloCell.Border = PdfPCell.BOX;
+            otroTituloCell.PaddingBottom = 3;
+            otroTituloCell.BackgroundColor = BaseColor.LightGray;
 
             String tiempo = $"";
             PdfPCell otroContenidoCell = new PdfPCell(new Phrase(tiempo, standarFont));
@@ -46,10 +46,10 @@ namespace Reports
             otroContenidoCell.Colspan = 2;
             otroContenidoCell.PaddingBottom = 3;
 
-            tablaOtros.AddCell(ortoTituloCell);
+            tablaOtros.AddCell(otroTituloCell);
             tablaOtros.AddCell(otroContenidoCell);
 
-            //REcepetor
+            //Receptor
             PdfPTable tablaReceptor = new PdfPTable(2);
             tablaReceptor.WidthPercentage = 100;
             tablaReceptor.SpacingAfter = 10;
