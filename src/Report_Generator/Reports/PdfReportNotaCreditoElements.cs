@@ -39,8 +39,7 @@ namespace Reports
             otroTituloCell.PaddingBottom = 3;
             otroTituloCell.BackgroundColor = BaseColor.LightGray;
 
-            String tiempo = $"";
-            PdfPCell otroContenidoCell = new PdfPCell(new Phrase(tiempo, standarFont));
+            PdfPCell otroContenidoCell = new PdfPCell(new Phrase("", standarFont));
             otroContenidoCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             otroContenidoCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             otroContenidoCell.Colspan = 2;
@@ -155,9 +154,7 @@ namespace Reports
 
         PdfPTable CrearTablaSellos()
         {
-            Font blue = new Font(Font.HELVETICA, 8, Font.BOLD, BaseColor.White);
             Font datosImp = new Font(Font.HELVETICA, 8, Font.NORMAL, BaseColor.Black);
-            Font tfont = new Font(Font.HELVETICA, 1, Font.NORMAL, BaseColor.Black);
 
             PdfPTable tablaSellos = new PdfPTable(6);
             tablaSellos.SetWidths(new float[] { 2f, 2f, 3f, 6f, 3f, 3f });
