@@ -87,7 +87,7 @@ namespace Reports
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : 0;
+            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3f;
             cell.Colspan = colspan;
             return cell;
@@ -98,7 +98,7 @@ namespace Reports
             PdfPCell cell = new PdfPCell(new Phrase(textCell, standarBoldFont));
             cell.HorizontalAlignment = horizontalAlignment;
             cell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : 0;
+            cell.Border = includeBorder ? PdfPCell.TOP_BORDER : PdfPCell.NO_BORDER;
             cell.PaddingBottom = 3f;
             cell.Colspan = colspan;
             return cell;
